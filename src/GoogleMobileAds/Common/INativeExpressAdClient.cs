@@ -1,0 +1,37 @@
+using System;
+
+namespace GoogleMobileAds.Common
+{
+    using GoogleMobileAds.Api;
+
+    /// <summary>
+    /// Platform native express client. It mirrors the banner client: create by anchor or by x,y,
+    /// then load, show, hide and destroy, with lifecycle events.
+    /// </summary>
+    public interface INativeExpressAdClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        event EventHandler<EventArgs> OnAdOpening;
+
+        event EventHandler<EventArgs> OnAdClosed;
+
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize,
+                AdPosition position);
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y);
+
+        void LoadAd(AdRequest request);
+
+        void ShowNativeExpressAdView();
+
+        void HideNativeExpressAdView();
+
+        void DestroyNativeExpressAdView();
+    }
+}
