@@ -158,8 +158,7 @@ public class PuntuacionController: MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        // GetKey stays true on every frame the key is held, not only the first.
-        if (Input.GetKey(KeyCode.Escape)) SceneManager.LoadScene("Assets/Escenas/Splash.unity");
+        if (Input.GetKeyDown(KeyCode.Escape)) SceneManager.LoadScene("Assets/Escenas/Splash.unity");
     }
 
     public void ocultaPanel35()

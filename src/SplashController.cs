@@ -36,7 +36,7 @@ public class SplashController : MonoBehaviour {
     // Update is called once per frame
 	void Update () {
         // Escape closes the level panel first and quits only when it is already closed.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (panelNiveles.activeSelf)
             {

@@ -29,7 +29,8 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> pulsadas = new HashSet<KeyCode>(), bajadas = new HashSet<KeyCode>();
-        public static bool GetKey(KeyCode key) { return pulsadas.Contains(key); }
+        /// <summary>True only on the first frame of a hold.</summary>
+        public static bool GetKeyDown(KeyCode key) { return bajadas.Contains(key); }
 
         public static void SetKey(KeyCode key, bool held)
         {
