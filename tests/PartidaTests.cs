@@ -89,7 +89,9 @@ public class PartidaTests : Base
         Jugador.Fall("bloqueAzul", 25);
         Assert.Equal("Red Win!", Texto("textWinRojo"));
         Assert.True(Obj("camExplosionAzul").activeSelf);
-        GameObject lanzado = Host.objects.First(o => o.name == "bloqueAzul" && o.tag == "Untagged" && !o.GetComponent<Rigidbody>().isKinematic);
+        GameObject lanzado = Host.objects.Last(o => o.name == "bloqueAzul");
+        Assert.Equal(Obj("posExplosionAzul").transform.position, lanzado.transform.position);
+        Assert.True(lanzado.GetComponent<Rigidbody>().velocity.magnitude > 0);
         Assert.Empty(GameObject.FindGameObjectsWithTag("bloqueAzul"));
         Assert.Empty(GameObject.FindGameObjectsWithTag("bloqueRojo"));
         Host.Run(1.4f);
