@@ -15,4 +15,6 @@ public abstract class Base
     }
 
     protected static GameObject Obj(string nombre) { return Host.objects.Find(o => o.name == nombre); }
+
+    protected static string Texto(string nombre) { return Obj(nombre).GetComponent<UnityEngine.UI.Text>().text; }
 }

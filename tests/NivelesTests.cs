@@ -5,8 +5,6 @@ using Xunit;
 
 public class NivelesTests : Base
 {
-    static string Texto(string nombre) { return Obj(nombre).GetComponent<Text>().text; }
-
     [Fact]
     public void LevelSetsTargetClockAndComputerFiresOncePerShot()
     {

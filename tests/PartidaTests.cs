@@ -6,8 +6,6 @@ using Xunit;
 
 public class PartidaTests : Base
 {
-    static string Texto(string nombre) { return Obj(nombre).GetComponent<Text>().text; }
-
     static void Disparar()
     {
         for (int i = 0; i < 4; i++) { Jugador.Tap("CliCkControlCanyon"); Host.Run(0.3f); }

@@ -90,5 +90,5 @@ namespace UnityEngine
         public static Quaternion rotation { get { return Quaternion.Euler(Range(0, 360), Range(0, 360), Range(0, 360)); } }
     }
 
-    public struct Color { public float r, g, b, a; }
+    public struct Color { }
 }
