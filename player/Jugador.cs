@@ -30,9 +30,8 @@ public static class Jugador
     /// <summary>The back key held for a tap of 0.1 s.</summary>
     public static void Escape()
     {
-        Input.SetKey(KeyCode.Escape, true);
+        Input.Press(KeyCode.Escape);
         Host.Run(0.1f);
-        Input.SetKey(KeyCode.Escape, false);
     }
 
     /// <summary>N active blocks tagged TAG touch the ground, then one frame.</summary>

@@ -1,7 +1,6 @@
 using System.Linq;
 using GoogleMobileAds.Api;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class PartidaTests : Base

@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             objects.Clear(); rutinas.Clear();
             frames = 0; quit = false; pendingScene = null;
-            PlayerPrefs.DeleteAll(); Input.Clear(); AudioListener.volume = 1;
+            PlayerPrefs.DeleteAll(); Input.EndFrame(); AudioListener.volume = 1;
         }
 
         /// <summary>OnDestroy for the old scene, then the new one is built, woken and started.</summary>

@@ -28,18 +28,14 @@ namespace UnityEngine
     /// <summary>Key state set by the player.</summary>
     public static class Input
     {
-        static HashSet<KeyCode> pulsadas = new HashSet<KeyCode>(), bajadas = new HashSet<KeyCode>();
+        static HashSet<KeyCode> bajadas = new HashSet<KeyCode>();
         /// <summary>True only on the first frame of a hold.</summary>
         public static bool GetKeyDown(KeyCode key) { return bajadas.Contains(key); }
 
-        public static void SetKey(KeyCode key, bool held)
-        {
-            if (held && pulsadas.Add(key)) bajadas.Add(key);
-            if (!held) pulsadas.Remove(key);
-        }
+        /// <summary>The key goes down: GetKeyDown holds for the next frame.</summary>
+        public static void Press(KeyCode key) { bajadas.Add(key); }
 
         internal static void EndFrame() { bajadas.Clear(); }
-        internal static void Clear() { pulsadas.Clear(); bajadas.Clear(); }
     }
 
     public enum SystemLanguage { English, Spanish, Unknown }
