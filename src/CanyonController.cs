@@ -308,6 +308,7 @@ public class CanyonController : MonoBehaviour {
     void OnDestroy()
     {
         bannerView.Destroy();
+        interstitial.Destroy();
     }
 
     private void RequestBanner()

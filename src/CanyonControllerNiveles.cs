@@ -449,8 +449,9 @@ public class CanyonControllerNiveles : MonoBehaviour
     IEnumerator recargaBola()
     {
         yield return new WaitForSeconds(5);
-        // Unlocks the button before the turn swap so red can aim as soon as the turn returns.
-        clickpausa = false;
+        // Unlocks the button only when the turn returns to red; after red's own shot it stays locked
+        // until blue has fired.
+        clickpausa = turnoRojo;
         estado = 0;
         cambioTurno();
     }
@@ -502,6 +503,7 @@ public class CanyonControllerNiveles : MonoBehaviour
 
     void OnDestroy() {
         bannerView.Destroy();
+        interstitial.Destroy();
     }
 
     IEnumerator muestraInter()

@@ -20,7 +20,10 @@ public class NivelesTests : Base
         Assert.Single(Host.objects, o => o.name == "ball(Clone)");
         AudioSource click = Obj("click").GetComponent<AudioSource>();
         Jugador.Tap("CliCkControlCanyon");
-        Host.Run(6);
+        Host.Run(4.8f);
+        for (int i = 0; i < 4; i++) Jugador.Tap("CliCkControlCanyon");
+        Assert.Single(Host.objects, o => o.name == "ball(Clone)");
+        Host.Run(1.2f);
         string reloj = Texto("cronometroText");
         Jugador.Tap("CliCkControlCanyon");
         Assert.Equal(3, click.plays);

@@ -36,6 +36,7 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) { Debug.Log("ads: interstitial " + adUnitId + " loaded"); }
         public void Show() { shown++; Debug.Log("ads: interstitial " + adUnitId + " shown"); }
+        public void Destroy() { Debug.Log("ads: interstitial " + adUnitId + " destroyed"); }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs { }
