@@ -276,12 +276,11 @@ public class CanyonController : MonoBehaviour {
 
     public void ganaAzul()
     {
-        // Names are swapped here: blockAzul holds red blocks, which are thrown because blue won.
-        GameObject[] blockAzul = GameObject.FindGameObjectsWithTag("bloqueRojo");
-        GameObject[] blockRojo = GameObject.FindGameObjectsWithTag("bloqueAzul");
+        GameObject[] blockRojo = GameObject.FindGameObjectsWithTag("bloqueRojo");
+        GameObject[] blockAzul = GameObject.FindGameObjectsWithTag("bloqueAzul");
         camExplosionRojo.SetActive(true);
         BoomCastillo.Play();
-        foreach (GameObject actual in blockAzul)
+        foreach (GameObject actual in blockRojo)
         {
             actual.gameObject.transform.rotation = Random.rotation;
             actual.gameObject.transform.position = posExplosionRojo.transform.position;
@@ -289,7 +288,7 @@ public class CanyonController : MonoBehaviour {
             r.AddExplosionForce(100, actual.gameObject.transform.position, 20, 3);
             actual.tag = "Untagged";
         }
-        foreach (GameObject actual in blockRojo)
+        foreach (GameObject actual in blockAzul)
         {
             actual.tag = "Untagged";
         }

@@ -481,11 +481,11 @@ public class CanyonControllerNiveles : MonoBehaviour
 
     public void ganaAzul()
     {
-        GameObject[] blockAzul = GameObject.FindGameObjectsWithTag("bloqueRojo");
-        GameObject[] blockRojo = GameObject.FindGameObjectsWithTag("bloqueAzul");
+        GameObject[] blockRojo = GameObject.FindGameObjectsWithTag("bloqueRojo");
+        GameObject[] blockAzul = GameObject.FindGameObjectsWithTag("bloqueAzul");
         camExplosionRojo.SetActive(true);
         BoomCastillo.Play();
-        foreach (GameObject actual in blockAzul)
+        foreach (GameObject actual in blockRojo)
         {
             actual.gameObject.transform.rotation = Random.rotation;
             actual.gameObject.transform.position = posExplosionRojo.transform.position;
@@ -494,7 +494,7 @@ public class CanyonControllerNiveles : MonoBehaviour
             actual.tag = "Untagged";
 
         }
-        foreach (GameObject actual in blockRojo)
+        foreach (GameObject actual in blockAzul)
         {
             actual.tag = "Untagged";
         }
