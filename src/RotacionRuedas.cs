@@ -13,7 +13,6 @@ public class RotacionRuedas : MonoBehaviour {
 	/// Copies only the cannon's yaw, so the wheels turn with it but never tilt.
 	/// </summary>
 	void FixedUpdate () {
-        Quaternion miRotacion = transform.rotation;
         Quaternion miRotacionCanyon = canyon.transform.rotation;
 
         transform.rotation = Quaternion.Euler(0f, miRotacionCanyon.eulerAngles.y, 0f);

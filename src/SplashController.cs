@@ -26,7 +26,6 @@ public class SplashController : MonoBehaviour {
         // entries. nivelTotal can reach 24.
         for (int i = 0;i < nivelTotal;i++) {
             buttons[i].interactable = true;
-            Color myColor = buttons[i].image.color;
         }
         Debug.Log("El nivel total en SPLASH es: " + nivelTotal);
 	}

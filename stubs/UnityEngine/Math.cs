@@ -89,6 +89,4 @@ namespace UnityEngine
         public static float Range(float min, float max) { return min + (float)generador.NextDouble() * (max - min); }
         public static Quaternion rotation { get { return Quaternion.Euler(Range(0, 360), Range(0, 360), Range(0, 360)); } }
     }
-
-    public struct Color { }
 }

@@ -5,11 +5,7 @@ namespace UnityEngine.UI
 {
     public class Text : Component { public string text = ""; }
 
-    public class Image : Component
-    {
-        public Color color;
-        public Sprite overrideSprite;
-    }
+    public class Image : Component { public Sprite overrideSprite; }
 
     public class Button : Component
     {
